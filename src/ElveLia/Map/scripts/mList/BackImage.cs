@@ -1,0 +1,11 @@
+using System.Drawing;
+
+class BackImage : IDraw
+{
+    Bitmap bm = new Bitmap("battle_Back.png");
+
+    public void draw(Graphics g)
+    {
+        g.DrawImage(bm, 0, 0, 900, 600);
+    }
+}

@@ -1,0 +1,6 @@
+using System.Drawing;
+
+public interface IDraw
+{
+    void draw(Graphics g);
+}

@@ -1,0 +1,8 @@
+class Reset : Program
+{
+    public Reset() {
+        mTitle = new Title();
+        mMap = new Map();
+        mBattle = new Battle();
+    }
+}
