@@ -179,3 +179,11 @@ class bbbb
         }
     }
 }
+
+class Program
+{
+    static void Main()
+    {
+        new bbbb();
+    }
+}
