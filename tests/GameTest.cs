@@ -76,7 +76,7 @@ public abstract class GameTest : IDisposable
         for (int i = 0; i < n; i++)
         {
             game.onTimer();
-            Paint();
+            Paint().Dispose();
         }
     }
 
