@@ -230,6 +230,13 @@ class ProgramTimer
             Chara.Charas[0].mHP = Chara.Charas[0].mMHP;
             StatusBar.Update(Chara.Charas[0].mHP);
 
+            if (Result.Lose)
+            {
+                BattleEvent.BattleEND();
+                BattleEvent_Management.END = 0;
+                ResultEvent.ResultEND();
+            }
+
             DeathFlag = false;
             DeathLimit = 0;
         }

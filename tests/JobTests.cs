@@ -199,6 +199,16 @@ public class JobTests : GameTest
         for (int i = 0; i < 40 && Hero.mHP > 0; i++) Tick();
         Assert.Equal(0, Hero.mHP);
         Assert.True(Result.Lose);
+
+        Timer(11);                      //倒れたらタイトルへ、次の戦闘は普通に進む
+        Assert.True(Program.TitleScene);
+        Assert.False(Program.ResultScene || Result.Lose || BattleEvent.ReturnTitle);
+        Assert.Equal(3, Battle.mBattleDraw.Count);
+        StartBattle(1);
+        EnemyTurn();                    //倒れたときの点滅の残り
+        Press(Enter);
+        Press(Enter);
+        Assert.Equal(Battle.mEnemy[0].mMHP - Hero.mAtk, Battle.mEnemy[0].mHP);
     }
 
     [Fact]

@@ -14,6 +14,22 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void Walk_KeysHeldShortAndLongLeaveEveryMemberOnAMiddleFrame()
+    {
+        Press(Enter);
+        int[,] holds = { { Right, 10, 0 }, { Right, 10, 1 }, { Left, 7, 2 }, { Up, 6, 3 }, { Left, 4, 3 }, { Right, 6, 2 }, { Down, 2, 1 } };
+        for (int h = 0; h < holds.GetLength(0); h++)
+        {
+            Program.mDownKey[holds[h, 0]] = 1;
+            Tick(holds[h, 1]);
+            Program.mDownKey[holds[h, 0]] = 0;
+            Tick(holds[h, 2]);
+        }
+        for (int i = 0; i < 40 && (Map.CharaWalk || Map.Scroll); i++) Tick();
+        Assert.All(Chara.Charas, c => Assert.Equal(1, c.CharaDirection % 3));
+    }
+
+    [Fact]
     public void HeroDamage_DefendHalvesTwoHitsAndMpRisesOnlyOnAHitUpToItsMax()
     {
         StartBattle(1);

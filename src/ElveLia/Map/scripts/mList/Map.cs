@@ -141,6 +141,7 @@ class Map
                 if (Chara.Charas[i].Walk)
                 {
                     Chara.Charas[i].CharaDirection -= (MapEvent.CharaWalkImage_Idx - 1);
+                    Chara.Charas[i].Chara_Direction = Chara.Charas[i].CharaDirection;
                 }
             }
             MapEvent.CharaWalkImage_Idx = 1;
