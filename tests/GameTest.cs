@@ -101,8 +101,14 @@ public abstract class GameTest : IDisposable
         for (int n = 0; n < times; n++)
         {
             Press(key);
-            for (int i = 0; i < 40 && (Map.CharaWalk || Map.Scroll); i++) Tick();
+            WalkEnd();
         }
+    }
+
+    //歩き(画面の動き)が終わるまで
+    protected void WalkEnd()
+    {
+        for (int i = 0; i < 40 && (Map.CharaWalk || Map.Scroll); i++) Tick();
     }
 
     //ウィンドウの大きさで OnPaint を呼ぶ

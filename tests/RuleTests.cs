@@ -25,7 +25,7 @@ public class RuleTests : GameTest
             Program.mDownKey[holds[h, 0]] = 0;
             Tick(holds[h, 2]);
         }
-        for (int i = 0; i < 40 && (Map.CharaWalk || Map.Scroll); i++) Tick();
+        WalkEnd();
         Assert.All(Chara.Charas, c => Assert.Equal(1, c.CharaDirection % 3));
     }
 
