@@ -1,5 +1,5 @@
 // Stand-in for WPF's System.Windows.Media.MediaPlayer (PresentationCore), which Mono does not have.
-// It is the game's sound device: it keeps what MediaMP gives it and plays nothing.
+// It is the game's sound device: it keeps the volume and position MediaMP gives it and plays nothing.
 using System;
 
 namespace System.Windows.Media
@@ -8,13 +8,11 @@ namespace System.Windows.Media
     {
         public double Volume { get; set; }
         public TimeSpan Position { get; set; }
-        private Uri source;
 
         public event EventHandler MediaEnded;
 
         public void Open(Uri source)
         {
-            this.source = source;
         }
 
         public void Play()
