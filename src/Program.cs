@@ -153,7 +153,7 @@ class Program : Form
          * 
          */
 
-        if (Chara.Charas[0].mHP <= 0) return;
+        if (Chara.Charas[0].mHP <= 0) { g.Dispose(); return; }
 
         //気合いで背景を作る
         g.FillRectangle(sbWhite, 0, 0, WIDTH, HEIGHT);
@@ -177,6 +177,7 @@ class Program : Form
         e.Graphics.DrawImage(mScreen, ClientSize.Width / 2 - (WIDTH * ExWin) / 2, ClientSize.Height / 2 - (HEIGHT * ExWin) / 2, WIDTH * ExWin, HEIGHT * ExWin);
         //前半 : X か Yか小さい方を0と見て、隙間を設ける
         //後半 : 縮尺固定となる方にあわせてスクリーンサイズを自動計算
+        g.Dispose();
 
     }
 

@@ -123,6 +123,15 @@ public abstract class GameTest : IDisposable
         return bm;
     }
 
+    //二枚の絵の r の中が同じか
+    protected static bool Same(Bitmap a, Bitmap b, Rectangle r)
+    {
+        for (int x = r.Left; x < r.Right; x++)
+            for (int y = r.Top; y < r.Bottom; y++)
+                if (a.GetPixel(x, y) != b.GetPixel(x, y)) return false;
+        return true;
+    }
+
     //戦闘を始める (count 体の敵)
     protected void StartBattle(int count)
     {

@@ -214,6 +214,11 @@ public class JobTests : GameTest
     [Fact]
     public void Result_WinCountsExpUpLevelsUpAndEnterReturnsToTheMap()
     {
+        Press(Enter);
+        Bitmap map = Paint();
+        Press(Space);
+        Bitmap menu = Paint();
+        Press(Space);
         StartBattle(1);
         Battle.mEnemy[0].mHP = Hero.mAtk;
         Hero.mExp = LvExpList.NeedExp[1] - 1;
@@ -235,6 +240,12 @@ public class JobTests : GameTest
         Press(Enter);
         Assert.True(Program.MapScene);
         Assert.False(Program.ResultScene || Result.Win);
+
+        Assert.False(Same(map, Paint(), new Rectangle(325, 40, 45, 25)));   //ステータスバーの Lv
+        Press(Space);
+        Bitmap after = Paint();
+        Assert.False(Same(menu, after, new Rectangle(480, 75, 120, 30)));   //メニューの Lv
+        Assert.False(Same(menu, after, new Rectangle(690, 150, 130, 20)));  //メニューの MP
     }
 
     [Fact]

@@ -91,4 +91,25 @@ public class RuleTests : GameTest
         Assert.Equal(0, second.mHP);
         Assert.True(second.mExplosion);
     }
+
+    [Fact]
+    public void Explosion_AHeroWhoDefendsLivesThroughItAndTheBlastOfTheEnemyThatBlewGoes()
+    {
+        Hero.mLv = 20;
+        Hero.LvUP();
+        StartBattle(2);
+        BattleEvent.r = new Roll(0);
+        Character second = Battle.mEnemy[1];
+        Press(Down);
+        Press(Down);
+        Press(Enter);                   //防御
+        EnemyTurn();
+        second.mMP = second.mMMP - 15;
+        Press(Enter);
+        Press(Down);
+        Press(Enter);                   //二体目を攻撃して MP が満ちる
+        EnemyTurn();
+        Assert.Equal(Hero.mMHP - 500 / 2, Hero.mHP);
+        Assert.False(second.mExplosionImage);
+    }
 }

@@ -100,6 +100,6 @@ public class StatusBar : IDraw
 
 	public void draw(Graphics g)
 	{
-		Bar(g,30,10,"Player",1);
+		Bar(g,30,10,"Player",Chara.Charas[0].mLv);
 	}
 }

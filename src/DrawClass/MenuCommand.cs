@@ -99,13 +99,13 @@ public class MenuCommand : IDraw
 		}
 		//記入欄
 		g.DrawString("Player",f20,sbWhite,480,40);
-		g.DrawString("Lv: 1",f16,sbWhite,480,75);
+		g.DrawString("Lv: "+ Chara.Charas[0].mLv.ToString(),f16,sbWhite,480,75);
 		g.FillRectangle(sbGreen,485,125,330,25);
 		g.FillRectangle(sbBlue,485,150,330,20);
 		SizeF size_hp = g.MeasureString(Chara.Charas[0].mHP.ToString()+" / "+ Chara.Charas[0].mMHP.ToString(),f12);
-		SizeF size_mp = g.MeasureString("100 / 100",f12);
+		SizeF size_mp = g.MeasureString(Chara.Charas[0].mMP.ToString()+" / "+ Chara.Charas[0].mMMP.ToString(),f12);
 		g.DrawString(Chara.Charas[0].mHP.ToString()+" / "+ Chara.Charas[0].mMHP.ToString(),f12,sbWhite,700,125+(12-size_hp.Height/2));
-		g.DrawString("100 / 100",f12,sbWhite,700,150+(12-size_hp.Height/2));
+		g.DrawString(Chara.Charas[0].mMP.ToString()+" / "+ Chara.Charas[0].mMMP.ToString(),f12,sbWhite,700,150+(12-size_hp.Height/2));
 		if(ComList[0].Choose)
 		{
 			drawWindow(g,175,100,550,400);

@@ -304,7 +304,7 @@ class BattleEvent
             if (PlayerFlashNumber == 2)
             {
                 Battle.PlayerTurn = true;
-                Battle.mEnemy[0].mExplosionImage = false;
+                Battle.mEnemy[KeyAction.EnemyArrayNumber].mExplosionImage = false;
                 MarkAnime_Flashing = true;
             }
         }
