@@ -272,7 +272,7 @@ public class DataMakerTest
         try
         {
             Directory.SetCurrentDirectory(empty);
-            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(shipped, "________.exe"));
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(shipped, "DataMaker.exe"));
             string[] names = { "勇者_ステータス.txt", "エネミーリスト.txt", "スライム_ステータス.txt" };
             Assert.Equal(names.OrderBy(n => n), Directory.GetFiles(empty).Select(Path.GetFileName).OrderBy(n => n));
             foreach (string n in names)

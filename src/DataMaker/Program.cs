@@ -1,8 +1,8 @@
 using System;
 
-class bbbb
+class DataMaker
 {
-    public bbbb()
+    public DataMaker()
     {
         string f = "勇者_ステータス.txt";
         using (var bw = new System.IO.BinaryWriter(new System.IO.FileStream(f, System.IO.FileMode.Create)))
@@ -94,11 +94,11 @@ class bbbb
 
         using (var br = new System.IO.BinaryReader(new System.IO.FileStream(f, System.IO.FileMode.Open)))
         {
-            int[] aaa = new int[63];
-            for (int i = 0; i < aaa.Length; i++)
+            int[] status = new int[63];
+            for (int i = 0; i < status.Length; i++)
             {
-                aaa[i] = br.ReadInt32();
-                Console.WriteLine("aaa[ " + i + " ] = " + aaa[i]);
+                status[i] = br.ReadInt32();
+                Console.WriteLine("aaa[ " + i + " ] = " + status[i]);
             }
         }
 
@@ -144,38 +144,38 @@ class bbbb
 
         using (var br = new System.IO.BinaryReader(new System.IO.FileStream(d, System.IO.FileMode.Open)))
         {
-            var a1 = br.ReadInt32();
-            var a2 = br.ReadInt32();
-            var a3 = br.ReadInt32();
-            var a4 = br.ReadInt32();
-            var a5 = br.ReadInt32();
-            var a6 = br.ReadInt32();
-            var a7 = br.ReadInt32();
-            var a8 = br.ReadInt32();
-            var a9 = br.ReadInt32();
-            var a10 = br.ReadInt32();
-            var a11 = br.ReadInt32();
-            var a12 = br.ReadInt32();
-            var a13 = br.ReadInt32();
-            var a14 = br.ReadInt32();
-            var a15 = br.ReadInt32();
-            var a16 = br.ReadInt32();
-            Console.WriteLine(a1);
-            Console.WriteLine(a2);
-            Console.WriteLine(a3);
-            Console.WriteLine(a4);
-            Console.WriteLine(a5);
-            Console.WriteLine(a6);
-            Console.WriteLine(a7);
-            Console.WriteLine(a8);
-            Console.WriteLine(a9);
-            Console.WriteLine(a10);
-            Console.WriteLine(a11);
-            Console.WriteLine(a12);
-            Console.WriteLine(a13);
-            Console.WriteLine(a14);
-            Console.WriteLine(a15);
-            Console.WriteLine(a16);
+            var hp1 = br.ReadInt32();
+            var mp1 = br.ReadInt32();
+            var atk1 = br.ReadInt32();
+            var exp1 = br.ReadInt32();
+            var hp2 = br.ReadInt32();
+            var mp2 = br.ReadInt32();
+            var atk2 = br.ReadInt32();
+            var exp2 = br.ReadInt32();
+            var hp3 = br.ReadInt32();
+            var mp3 = br.ReadInt32();
+            var atk3 = br.ReadInt32();
+            var exp3 = br.ReadInt32();
+            var hp4 = br.ReadInt32();
+            var mp4 = br.ReadInt32();
+            var atk4 = br.ReadInt32();
+            var exp4 = br.ReadInt32();
+            Console.WriteLine(hp1);
+            Console.WriteLine(mp1);
+            Console.WriteLine(atk1);
+            Console.WriteLine(exp1);
+            Console.WriteLine(hp2);
+            Console.WriteLine(mp2);
+            Console.WriteLine(atk2);
+            Console.WriteLine(exp2);
+            Console.WriteLine(hp3);
+            Console.WriteLine(mp3);
+            Console.WriteLine(atk3);
+            Console.WriteLine(exp3);
+            Console.WriteLine(hp4);
+            Console.WriteLine(mp4);
+            Console.WriteLine(atk4);
+            Console.WriteLine(exp4);
         }
     }
 }
@@ -184,6 +184,6 @@ class Program
 {
     static void Main()
     {
-        new bbbb();
+        new DataMaker();
     }
 }
