@@ -87,13 +87,13 @@ class CharaGenerate : IDraw
         mMapImage = new Bitmap[12];
 
         //一枚の画像を0～12分割してMapImageに代入する。
-        int Hey = 0;
+        int ImageIdx = 0;
         for (int p = 0; p < 4; p++)
         {
             for (int i = 0; i < 3; i++)
             {
-                mMapImage[Hey] = CharaMove.Clone(new Rectangle(i * ImageWidth, p * ImageHeight, ImageWidth, ImageHeight), CharaMove.PixelFormat);
-                Hey++;
+                mMapImage[ImageIdx] = CharaMove.Clone(new Rectangle(i * ImageWidth, p * ImageHeight, ImageWidth, ImageHeight), CharaMove.PixelFormat);
+                ImageIdx++;
             }
         }
     }

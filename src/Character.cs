@@ -24,7 +24,7 @@ class Character : IDraw
 
 
 
-    Bitmap BM = new Bitmap("explosion_0.png");
+    Bitmap Explosion_BM = new Bitmap("explosion_0.png");
     Bitmap[] Chara_BM = new Bitmap[4] { new Bitmap("enemy_0.png"), new Bitmap("enemy_1.png"), new Bitmap("player_0.png"), new Bitmap("BattleChara01.png") };
     public Character(string name, int imgnum, int lv, int mhp, int mmp, int matk, int x, int y, int off_x, int off_y, bool enemy)
     {
@@ -60,15 +60,15 @@ class Character : IDraw
         if (mHP <= 0)
         {
             mHP = 0;
-            bool c = true;
+            bool AllDead = true;
             for (int i = 0; i < Battle.mEnemy.Length; i++)
             {
                 if (Battle.mEnemy[i].mHP > 0)
                 {
-                    c = false;
+                    AllDead = false;
                 }
             }
-            if (c)
+            if (AllDead)
             {
                 Result.Win = true;
                 BattleEvent.ReturnTitle = true;
@@ -101,7 +101,7 @@ class Character : IDraw
             g.DrawImage(Chara_BM[mResImgNum], X, Y, off_X * Image_S, off_Y * Image_S);
             if (mExplosionImage)
             {
-                g.DrawImage(BM, X - 500, Y - 200, 800, 700);
+                g.DrawImage(Explosion_BM, X - 500, Y - 200, 800, 700);
             }
         }
     }

@@ -6,8 +6,8 @@ class KeyAction
 {
     public static int EnemyArrayNumber = 0;
 
-    private float d;
-    private int m;
+    private float mDamage;
+    private int mPullMP;
     Random r = new Random();
 
     public static List<int> DamageEnemyArrayNumber = new List<int>();
@@ -16,14 +16,14 @@ class KeyAction
     {
         if (Battle.mMessageLog.mSkillIdx == -1)
         {
-            d = Chara.Charas[0].mAtk;
-            m = 0;
+            mDamage = Chara.Charas[0].mAtk;
+            mPullMP = 0;
             Battle.mMessageLog.mSkillIdx = 0;
         }
         else
         {
-            d = SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].Rate;
-            m = SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].PullMP;
+            mDamage = SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].Rate;
+            mPullMP = SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].PullMP;
         }
         //攻撃音楽
         if (Battle.mMessageLog.mSkillIdx == SkillList.SkillNumberList.Length - 1 || Battle.mMessageLog.mSkillIdx == SkillList.SkillNumberList.Length - 2)
@@ -38,7 +38,7 @@ class KeyAction
 
 
         EnemyArrayNumber = Battle.mMessageLog.enemyidx[Battle.mMessageLog.mEnemyIdx];
-        Chara.Charas[0].mMP -= m;
+        Chara.Charas[0].mMP -= mPullMP;
         if (SkillList.SkillNumberList[Battle.mMessageLog.mSkillIdx].All)
         {
             for (int j = DamageEnemyArrayNumber.Count; j > 0; j--)
@@ -49,12 +49,12 @@ class KeyAction
             for (int i = 0; i < Battle.mMessageLog.enemyidx.Count; i++)
             {
                 DamageEnemyArrayNumber.Add(Battle.mMessageLog.enemyidx[i]);
-                Battle.mEnemy[Battle.mMessageLog.enemyidx[i]].Damage((int)d);
+                Battle.mEnemy[Battle.mMessageLog.enemyidx[i]].Damage((int)mDamage);
             }
         }
         else
         {
-            Battle.mEnemy[EnemyArrayNumber].Damage((int)d);
+            Battle.mEnemy[EnemyArrayNumber].Damage((int)mDamage);
         }
         Battle.PlayerTurn = false;
         Battle.PlayerAttack = true;

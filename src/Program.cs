@@ -70,7 +70,7 @@ class Program : Form
     SolidBrush sbWhite = new SolidBrush(Color.White);
 
     //ボタン連打防止
-    int a = 0;
+    int WaitCount = 0;
 
     public Program()
     {
@@ -98,8 +98,8 @@ class Program : Form
     private void timer(System.Object sender, EventArgs e)
     {
         //ボタン連打防止
-        if (a == 20) a = 0;
-        a++;
+        if (WaitCount == 20) WaitCount = 0;
+        WaitCount++;
 
         if (Chara.Charas[0].mHP <= 0 || ProgramTimer.DeathFlag == true)
         {

@@ -24,7 +24,7 @@ class Result
     public static bool Lose = false;
     public static bool Escape = false;
 
-    int a = 0; //ボタン連打防止
+    int WaitCount = 0; //ボタン連打防止
 
     public Result() {
         mResultDraw.Add(mBeforeResult_Word);
@@ -41,7 +41,7 @@ class Result
             //リザルト画面を終わる処理
             ResultEvent.ResultEND();
             Result_Curtain.CurtainX = 0; //初期化
-            a = 0; //初期化
+            WaitCount = 0; //初期化
 
             //逃走したとき
             if(Escape)Program.BattleEscapeVoiceMP.PlayMP();
@@ -52,7 +52,7 @@ class Result
         if (AfterResult) ResultEvent.CharaExpUp();
 
         // リザルト画面が開かれた時の処理
-        if (a >= 30 && BeforeResult) //ボタン連打防止で一定時間たった後に開く
+        if (WaitCount >= 30 && BeforeResult) //ボタン連打防止で一定時間たった後に開く
         {
             if (Result_Curtain.CurtainX < Program.WIDTH) //Xの位置が最後までの位置を超えるまで加速
             {
@@ -90,7 +90,7 @@ class Result
             }
         }
 
-        a++; //ボタン連打防止
+        WaitCount++; //ボタン連打防止
     }
 
     public void Paint(Graphics g)
@@ -272,27 +272,27 @@ class Result_Exp : IDraw
     {
         if(Result.AfterResult && Result.Win)
         {
-            for (int _charaRowCount = 0, _charaRowCount2 = 0; _charaRowCount2 < 2; _charaRowCount2++)
+            for (int _charaIdx = 0, _charaRowCount = 0; _charaRowCount < 2; _charaRowCount++)
             {
                 for (int _charaLineCount = 0; _charaLineCount < 4; _charaLineCount++)
                 {
-                    if (_charaRowCount == Chara.Charas.Length) return;
-                    Console.WriteLine("a = " + _charaRowCount);
+                    if (_charaIdx == Chara.Charas.Length) return;
+                    Console.WriteLine("a = " + _charaIdx);
                     
-                    string n = Chara.Charas[_charaRowCount].mName;
-                    long LvDiff = LvExpList.NeedExp[Chara.Charas[_charaRowCount].mLv] - Chara.Charas[_charaRowCount].mExp;
+                    string n = Chara.Charas[_charaIdx].mName;
+                    long LvDiff = LvExpList.NeedExp[Chara.Charas[_charaIdx].mLv] - Chara.Charas[_charaIdx].mExp;
 
                     SizeF[] size = { g.MeasureString(n, f[4]) };
 
-                    g.DrawImage(CharaHead[0], 50 + 200 * _charaLineCount, 250 + 150 * _charaRowCount2);
-                    g.DrawString(n                                                     , f[4], sbWhite, 185 - size[0].Width / 2 + 200 * _charaLineCount, 245 + 150 * _charaRowCount2); //キャラ名
-                    g.DrawString("Lv: " + Chara.Charas[_charaRowCount].mLv.ToString()  , f[2], sbWhite, 120 + 200 * _charaLineCount, 273 + 150 * _charaRowCount2); //レベル
-                    g.DrawString("次のレベルまであと: "                                , f[3], sbWhite, 120 + 200 * _charaLineCount, 290 + 150 * _charaRowCount2); //経験値
-                    g.DrawString(LvDiff.ToString()                                     , f[2], sbWhite, 120 + 200 * _charaLineCount, 300 + 150 * _charaRowCount2); //足りない経験値
-                    g.FillRectangle(          sbBlack                                  , 120 + 200 * _charaLineCount, 320 + 150 * _charaRowCount2, 130                , 10);
-                    g.FillRectangle(          sbBlue                                   , 120 + 200 * _charaLineCount, 320 + 150 * _charaRowCount2, (130f / LvExpList.NeedExp[Chara.Charas[_charaRowCount].mLv]) * Chara.Charas[_charaRowCount].mExp, 10);
+                    g.DrawImage(CharaHead[0], 50 + 200 * _charaLineCount, 250 + 150 * _charaRowCount);
+                    g.DrawString(n                                                     , f[4], sbWhite, 185 - size[0].Width / 2 + 200 * _charaLineCount, 245 + 150 * _charaRowCount); //キャラ名
+                    g.DrawString("Lv: " + Chara.Charas[_charaIdx].mLv.ToString()       , f[2], sbWhite, 120 + 200 * _charaLineCount, 273 + 150 * _charaRowCount); //レベル
+                    g.DrawString("次のレベルまであと: "                                , f[3], sbWhite, 120 + 200 * _charaLineCount, 290 + 150 * _charaRowCount); //経験値
+                    g.DrawString(LvDiff.ToString()                                     , f[2], sbWhite, 120 + 200 * _charaLineCount, 300 + 150 * _charaRowCount); //足りない経験値
+                    g.FillRectangle(          sbBlack                                  , 120 + 200 * _charaLineCount, 320 + 150 * _charaRowCount, 130                , 10);
+                    g.FillRectangle(          sbBlue                                   , 120 + 200 * _charaLineCount, 320 + 150 * _charaRowCount, (130f / LvExpList.NeedExp[Chara.Charas[_charaIdx].mLv]) * Chara.Charas[_charaIdx].mExp, 10);
 
-                    _charaRowCount++;
+                    _charaIdx++;
                 }
             }
         }
