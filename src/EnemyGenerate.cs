@@ -40,7 +40,7 @@ class EnemyGenerate
         }
         finally
         {
-            if (br != null) ((IDisposable)br).Dispose();
+            if (br != null) br.Dispose();
         }
 
         string n = mName + ".txt";
@@ -51,7 +51,7 @@ class EnemyGenerate
         }
         finally
         {
-            if (br != null) ((IDisposable)br).Dispose();
+            if (br != null) br.Dispose();
         }
 
         string o = mName + "_ステータス.txt";
@@ -65,7 +65,7 @@ class EnemyGenerate
         }
         finally
         {
-            if (br != null) ((IDisposable)br).Dispose();
+            if (br != null) br.Dispose();
         }
 
         //敵生成

@@ -178,7 +178,7 @@ class MapEvent
         Program.BattleScene = true;
         KeyAction.EnemyArrayNumber = 0;
         int Rand = r.Next(0, 3) + 1;     //敵の数;
-        EnemyGenerate eG = new EnemyGenerate(Rand);
+        new EnemyGenerate(Rand);
         Battle.mHPBar[0] = new HPBar(180, 150, Chara.Charas[0].mMHP, Chara.Charas[0].mHP, Chara.Charas[0].mMMP, Chara.Charas[0].mMP);
 
         Battle.mBattleDraw.InsertRange(2, Battle.mEnemy);

@@ -239,7 +239,6 @@ class AfterResult_Word : IDraw
             SizeF size1 = g.MeasureString(winstr  ,f[1]);
             SizeF size2 = g.MeasureString(winstr2 ,f[0]);
             SizeF size3 = g.MeasureString(backstr ,f[2]);
-            SizeF size4 = g.MeasureString(expstr, f[2]);
 
             g.DrawString(winstr, f[1], sbSkyBlue, Program.WIDTH / 2 - size1.Width / 2, 50);
             g.DrawString(winstr2, f[0], sbSkyBlue, Program.WIDTH / 2 - size2.Width / 2, 150);

@@ -20,8 +20,7 @@ public class StatusBar : IDraw
 	public StatusBar(int hp, int mhp)
 	{
 		HPBar_X = 238;
-		Bitmap bm = new Bitmap("Flame.png");
-		Flame_BM = bm;
+		Flame_BM = new Bitmap("Flame.png");
 		MHP = mhp;
 		HP = hp;
 		point = new Point[6];
@@ -91,9 +90,9 @@ public class StatusBar : IDraw
 		SizeF size3 = g.MeasureString(str3, f10);
 		SizeF size4 = g.MeasureString(str4, f10);
 		SizeF size5 = g.MeasureString(str5, f10);
-		g.DrawString(name, f10, sbWhite,x+20+(26-(float)size1.Width/2),y+(20-(float)size1.Height/2));
+		g.DrawString(name, f10, sbWhite,x+20+(26-size1.Width/2),y+(20-size1.Height/2));
         g.DrawString(str2, f10, sbWhite,x+208+37-(int)size2.Width,y+30+(11-(int)size2.Height/2));
-        g.DrawString(str3, f10, sbWhite,x+208+(42-(float)size3.Width/2),y+30+(11-(int)size3.Height/2));
+        g.DrawString(str3, f10, sbWhite,x+208+(42-size3.Width/2),y+30+(11-(int)size3.Height/2));
         g.DrawString(str4, f10, sbWhite,x+291-5-(int)size4.Width,y+30+(11-(int)size4.Height/2));
         g.DrawString(str5, f10, sbWhite,x+293+(20-(int)size5.Width/2),y+30+(11-(int)size5.Height/2));
 	}

@@ -61,8 +61,7 @@ public class MenuCommand : IDraw
 	{
 		//SetLineJoin = Round
 		p.LineJoin = LineJoin.Round;
-        Bitmap bm = new Bitmap("charaIcon.png");
-        Icon_BM = bm;
+        Icon_BM = new Bitmap("charaIcon.png");
 		//Get Skill Name
 		GetSkillList = new CommandList[SkillList.SkillNumberList.Length];
 		for(int i = 0; i < GetSkillList.Length; i++)
