@@ -6,6 +6,6 @@ class BackImage : IDraw
 
     public void draw(Graphics g)
     {
-        g.DrawImage(bm, 0, 0, 900, 600);
+        g.DrawImage(bm, 0, 0, Program.WIDTH, Program.HEIGHT);
     }
 }

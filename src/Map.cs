@@ -163,7 +163,7 @@ class Map
             Chara_Direction = Chara.Charas[0].CharaDirection;
             if (!(MeetEnemy))
             {
-                if (Program.mDownKey[1] > 0 || Program.mDownKey[1] > 0 || Program.mDownKey[1] > 0 || Program.mDownKey[1] > 0)
+                if (Program.mDownKey[(int)DIK_KEYS.UP] > 0 || Program.mDownKey[(int)DIK_KEYS.UP] > 0 || Program.mDownKey[(int)DIK_KEYS.UP] > 0 || Program.mDownKey[(int)DIK_KEYS.UP] > 0)
                 {
                     for (int i = Chara.Charas.Length - 1; i > 0; i--)
                     {
@@ -171,7 +171,7 @@ class Map
                         Chara.Charas[i].mMap_y = Chara.Charas[i - 1].mMap_y;
                     }
                 }
-                if (Program.mDownKey[1] > 0)
+                if (Program.mDownKey[(int)DIK_KEYS.UP] > 0)
                 {
                     --mMY;
                     Chara.Charas[0].CharaDirection = 10;
@@ -181,7 +181,7 @@ class Map
                     --mMX;
                     Chara.Charas[0].CharaDirection = 4;
                 }
-                else if (Program.mDownKey[3] > 0)
+                else if (Program.mDownKey[(int)DIK_KEYS.DOWN] > 0)
                 {
                     ++mMY;
                     Chara.Charas[0].CharaDirection = 1;
@@ -332,7 +332,7 @@ class Map
         }
         else
         {
-            if (Program.mDownKey[0] == 1)
+            if (Program.mDownKey[(int)DIK_KEYS.RETURN] == 1)
             {
                 if (!mMenuCom.ComList[mMenuCom.ComIdx].Choose)
                 {
@@ -346,7 +346,7 @@ class Map
                 }
             }
 
-            if (Program.mDownKey[3] == 1)
+            if (Program.mDownKey[(int)DIK_KEYS.DOWN] == 1)
             {
                 Program.WindowMoveMP.PlayMP();
                 if (!mMenuCom.ComList[mMenuCom.ComIdx].Choose)
@@ -358,7 +358,7 @@ class Map
                 }
             }
 
-            if (Program.mDownKey[1] == 1)
+            if (Program.mDownKey[(int)DIK_KEYS.UP] == 1)
             {
                 Program.WindowMoveMP.PlayMP();
                 if (!mMenuCom.ComList[mMenuCom.ComIdx].Choose)

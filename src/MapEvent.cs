@@ -85,7 +85,7 @@ class MapEvent
 
     public static void Scroll_Now(ref int _map_, ref int map_, ref int map_F)
     {
-        if (map_F != 0 && Math.Abs(map_F) < 30)
+        if (map_F != 0 && Math.Abs(map_F) < Map.TileSize)
         {
             map_F += Math.Sign(map_F) * CharaSpeed;
         }

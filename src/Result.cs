@@ -36,7 +36,7 @@ class Result
     public void TimerEvent()
     {
         //途中で中断された場合の処理と最後が終わった場合の処理
-        if (Program.mDownKey[0] == 1 && !Program.BattleScene && Finish || Lose)
+        if (Program.mDownKey[(int)DIK_KEYS.RETURN] == 1 && !Program.BattleScene && Finish || Lose)
         {
             //リザルト画面を終わる処理
             ResultEvent.ResultEND();
@@ -72,7 +72,7 @@ class Result
         }
 
         //リザルト画面が開いている時にスペースを押されたらすぐに開ききる処理
-        if (Program.mDownKey[0] == 1)
+        if (Program.mDownKey[(int)DIK_KEYS.RETURN] == 1)
         {
             if (BeforeResult)
             {

@@ -11,7 +11,7 @@ public class Title
     }
 	public void KeyDown()
     {
-        if(Program.mDownKey[0] != 1) { return; }
+        if(Program.mDownKey[(int)DIK_KEYS.RETURN] != 1) { return; }
         Program.EndTitleMP.PlayMP();
         Program.TitleMP.StopMP();
         Program.TitleScene = false;
@@ -36,7 +36,7 @@ public class TitleImage : IDraw
     { }
     public void draw(Graphics g)
     {
-        g.FillRectangle(sbWhite,0,0,900,600);
+        g.FillRectangle(sbWhite,0,0,Program.WIDTH,Program.HEIGHT);
         string str = "ゲームを開始するにはキーを押してください";
         SizeF size = g.MeasureString(str,f);
         g.DrawString(str,f,sbBlack,450 - size.Width/2,300 - size.Height/2);

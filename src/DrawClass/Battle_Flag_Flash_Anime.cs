@@ -9,7 +9,7 @@ public class Battle_Flag_Flash_Anime : IDraw
     {
 		if(MapEvent.MeetEnemy_FlashLit) {
 			//Flash
-			g.FillRectangle(sbWhite,0,0,900,600);
+			g.FillRectangle(sbWhite,0,0,Program.WIDTH,Program.HEIGHT);
 		}
 	}
 }
