@@ -8,23 +8,23 @@ class MediaMP
 {
     public Uri _uri;
     private double _vol;
-    private MediaPlayer m = new MediaPlayer();
+    private MediaPlayer _player = new MediaPlayer();
 
     public MediaMP(string uri, double vol)
     {
         this._uri = new Uri("file:///" + Application.StartupPath + "/" + uri); //相対パス化
         this._vol = vol;
 
-        m.Volume = 0; //初期化用
-        m.Open(_uri);
+        _player.Volume = 0; //初期化用
+        _player.Open(_uri);
     }
 
     public void PlayMP()
     {
         //一回再生
-        m.Volume = _vol;
-        m.Position = TimeSpan.Zero; //出力位置をリセット
-        m.Play();
+        _player.Volume = _vol;
+        _player.Position = TimeSpan.Zero; //出力位置をリセット
+        _player.Play();
         Console.WriteLine("Playしたよ！");
     }
 
@@ -32,14 +32,14 @@ class MediaMP
     {
         //ループ再生
         Console.WriteLine("RoopPlayMP ST");
-        m.MediaEnded += new EventHandler((object sender, EventArgs ea) =>
+        _player.MediaEnded += new EventHandler((object sender, EventArgs ea) =>
         {
             MediaPlayer player = (MediaPlayer)sender;
             player.Position = TimeSpan.Zero; //出力位置をリセット
             player.Play();
         });
-        m.Volume = _vol;
-        m.Play(); //一度再生設定
+        _player.Volume = _vol;
+        _player.Play(); //一度再生設定
         Console.WriteLine("RoopPlayしたよ！");
 
     }
@@ -50,7 +50,7 @@ class MediaMP
 
     public void StopMP()
     {
-        m.Stop();
+        _player.Stop();
         Console.WriteLine("Stopしたよ！");
     }
 }
